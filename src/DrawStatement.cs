@@ -32,7 +32,7 @@ public class DrawStatement : MonoBehaviour
 	public float spaceHeight = 0.005f;
 	
 	public string[] statementWords;
-	public int NounsPerSet = 3;
+	public int NounsPerSet = 4;
 	private List<string[]> nounSets = new List<string[]>();
 	private List<List<string>> blankStringSets =	new List<List<string>>();
 	
@@ -64,7 +64,6 @@ public class DrawStatement : MonoBehaviour
 			if (word == allMyths.blankString)
 			{
 				numBlanks++;
-				// Asks for NounsPerSet nouns, while DrawNouns reads four.
 				nounSets.Add(allMyths.RandomNouns(NounsPerSet));
 				List<string> list = new List<string>();
 				list.Add(defaultBlankString);

@@ -21,6 +21,7 @@ public class LoadMythFromInternet : MonoBehaviour
 	bool nounDone;
 	
 	void Awake(){
+		SetDefaultsIfNecessary();
 		// Both downloads start in Awake, so the link fields must be set in the inspector before
 		// the object loads.
 		statementData = new WWW(statementlink);
