@@ -94,7 +94,7 @@ public class Host
 		return Screen();
 	}
 
-	/// <summary>The frame and scene, then each active button, text and the last frame's GUI.</summary>
+	/// <summary>The frame and scene, then each active button and text, the sound and the last frame's GUI.</summary>
 	public string Screen()
 	{
 		StringBuilder sb = new StringBuilder();
@@ -116,6 +116,7 @@ public class Host
 				sb.Append("  text " + text.text.Replace("\n", " ") + "\n");
 			}
 		}
+		sb.Append("  sound volume " + AudioListener.volume + (AudioListener.pause ? ", paused" : string.Empty) + "\n");
 		foreach (GUI.Item item in GUI.items)
 		{
 			sb.Append("  gui " + item.kind + " " + item.text + "\n");
