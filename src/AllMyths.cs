@@ -94,19 +94,18 @@ public class AllMyths : MonoBehaviour
 			return null;
 		}
 		string[] returnArray = new string[numberOfNouns];
-		if (statements == null || statements.Count == 0)
+		if (nouns == null || nouns.Count == 0)
 		{
-			returnArray[0] = "No statement strings...someone fucked up.";
+			returnArray[0] = "No noun strings...someone fucked up.";
 			return returnArray;
 		}
 		
 		List<int> usedIndex = new List<int>();
 		for (int i = 0; i < numberOfNouns; i++)
 		{
-			// Draws without repeats; needs nouns.Count at least numberOfNouns, or this loop never
-			// ends.
+			// Draws without repeats until every noun is used; a shorter list repeats some.
 			int index = Random.Range(0, nouns.Count);
-			while (usedIndex.Contains(index))
+			while (usedIndex.Contains(index) && usedIndex.Count < nouns.Count)
 			{
 				index = Random.Range(0, nouns.Count);
 			}

@@ -41,8 +41,8 @@ public class LoadMythFromInternet : MonoBehaviour
 	{
 		if(statementData.isDone && !statementDone){
 			string t = statementData.text.Trim(); //remove any whitespace at the end, just in case
-			//if we don't get anything from the dropbox link, use the backup default
-			if (t == string.Empty){
+			//if the dropbox link fails or gives nothing, use the backup default
+			if (!string.IsNullOrEmpty(statementData.error) || t == string.Empty){
 				WriteStatements(defaultStatements.text.Trim());
 			}
 			//otherwise, write whatever we got from the dropbox link
@@ -54,8 +54,8 @@ public class LoadMythFromInternet : MonoBehaviour
 		}
 		if(nounData.isDone && !nounDone){
 			string t = nounData.text.Trim();
-			//if we don't get anything from the dropbox link, use the backup default
-			if (t == string.Empty){
+			//if the dropbox link fails or gives nothing, use the backup default
+			if (!string.IsNullOrEmpty(nounData.error) || t == string.Empty){
 				WriteNouns(defaultNouns.text.Trim());
 			}
 			//otherwise, write whatever we got from the dropbox link

@@ -18,7 +18,7 @@ public class ScreenSize : MonoBehaviour {
 	
 	void Update () {
 		//determine height, width, and placements
-		DontDestroyOnLoad(this);
+		if (Application.isPlaying) DontDestroyOnLoad(this);
 		Height = Camera.main.orthographicSize * 2f;
 		// Width follows the aspect ratio; size 5 on a 1920x1080 screen gives height 10 and width
 		// about 17.8.

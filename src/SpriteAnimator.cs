@@ -24,7 +24,7 @@ public class SpriteAnimator : MonoBehaviour
 	public int curFrame;
 	float curTime;
 	
-	public bool LastFrame{get{return curFrame == spriteAnimation.sprites.Length-1;}}
+	public bool LastFrame{get{return curFrame == spriteAnimation.numFrames-1;}}
 
 	// Use this for initialization
 	void Start () 
@@ -84,14 +84,14 @@ public class SpriteAnimator : MonoBehaviour
 	{
 		spriteAnimation = _spriteAnimation;
 		curFrame = 0;
-		// Shows frame 0 at once, but keeps the timing from the earlier animation.
+		timePerFrame = speedMultiplier*spriteAnimation.speedMultiplier/framesPerSecond;
+		// Shows frame 0 at once, with this animation's timing.
 		spriteRenderer.sprite = spriteAnimation.sprites[curFrame];
 	}
 	
 	void NextFrame () 
 	{
 		curFrame++;
-		// The loop uses numFrames while LastFrame uses the array length; the two need to agree.
 		if (curFrame >= spriteAnimation.numFrames) {
 			curFrame = 0;
 			if (animationQueue.Count > 0)

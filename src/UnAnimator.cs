@@ -400,6 +400,7 @@ public sealed class LiftOff : FSMState<UnAnimator>
 	public override void Enter(UnAnimator ua)
 	{
 		ua.animator.EnqueueAnimation(ua.liftOffAni);
+		ua.animator.Play();
 	}
 	
 	/// <summary>
@@ -534,8 +535,8 @@ public sealed class Running : FSMState<UnAnimator>
 	}
 	
 	/// <summary>
-	/// Play is called here but not in Flying, Landing or LiftOff. Those rely on the animator
-	/// already running.
+	/// Play is called here and in LiftOff, the ways out of Idle, but not in Flying or Landing.
+	/// Those rely on the animator already running.
 	/// </summary>
 	public override void Enter(UnAnimator ua)
 	{

@@ -50,7 +50,7 @@ public class VictimSpawner : MonoBehaviour {
                 // non-empty array.
                 int index = Random.Range(0, g.prefabs.Length);
 
-                Instantiate(g.prefabs[index], pos, Quaternion.identity);
+                ((GameObject)Instantiate(g.prefabs[index], pos, Quaternion.identity)).transform.localScale = scale;
 
                 return;
             }

@@ -46,11 +46,12 @@ public class JobTests : GameTest
 	{
 		Run("scene Game", "tap Tap To Start", "wait 2");
 		float before = Score;
-		VictimSpawner.SpawnVictim(VictimType.GUY, new Vector3(0, -3, 0), Vector3.one);
+		VictimSpawner.SpawnVictim(VictimType.GUY, new Vector3(0, -3, 0), new Vector3(1.5f, 1.5f, 1));
 		VictimSpawner.SpawnVictim(VictimType.GIRL, new Vector3(-5.3f, -3, 0), Vector3.one);
 		Run("wait 10");
 
 		Assert.Equal(2, Victim.AllVictims.Count);
+		Assert.Equal(new Vector3(1.5f, 1.5f, 1), Victim.AllVictims.Single(v => v.type == VictimType.GUY).transform.localScale);
 		foreach (Victim v in Victim.AllVictims)
 		{
 			Assert.True(v.Dead);
@@ -65,6 +66,8 @@ public class JobTests : GameTest
 	public void ThePlayersAnimationFollowsTheMovementAndADeathEndsInCrying()
 	{
 		StartRun();
+		// An animation may loop over fewer frames than it has sprites.
+		Get<UnAnimator>("Player").runDeathAni.numFrames = 3;
 		Run("hold 20", "wait 90");
 		HitObstacle();
 		Run("wait 30");
@@ -77,6 +80,12 @@ public class JobTests : GameTest
 			Assert.True(at >= 0, expected + " missing from " + string.Join(", ", states));
 		}
 		Assert.StartsWith("un crying", Get<SpriteRenderer>("Player").sprite.name);
+
+		// Flying straight from Idle, as when the finger is down on the run's first frame.
+		Run("scene Game");
+		Get<PlayerMovement>("Player").curState = MovementState.FLYING;
+		Run("wait 30");
+		Assert.StartsWith("un flying", Get<SpriteRenderer>("Player").sprite.name);
 	}
 
 	[Fact]

@@ -1,5 +1,10 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -33,7 +38,7 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void DownloadedListsSkipBlankLinesAndAnEmptyDownloadFallsBackToTheBundledList()
+	public void DownloadedListsSkipBlankLinesAndAnEmptyOrFailedDownloadFallsBackToTheBundledList()
 	{
 		string statements = Path.Combine(data, "downloaded statements");
 		File.WriteAllText(statements, "Un meets a #BLANK\n\n   \nUn finds a #BLANK\n");
@@ -47,6 +52,45 @@ public class RuleTests : GameTest
 
 		Run("scene DamageControl", "wait 1");
 		Assert.Equal(new List<string> { "Un meets a #BLANK", "Un finds a #BLANK" }, Get<AllMyths>("All Myths").statements);
+
+		// A link that answers with an error page.
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		string site = "http://localhost:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+		probe.Stop();
+		using (HttpListener server = new HttpListener())
+		{
+			server.Prefixes.Add(site);
+			server.Start();
+			server.GetContextAsync().ContinueWith(request =>
+			{
+				request.Result.Response.StatusCode = 404;
+				request.Result.Response.OutputStream.Write(Encoding.UTF8.GetBytes("<html>Not Found</html>"));
+				request.Result.Response.Close();
+			});
+			Start(site + "statements.txt", null);
+			string bundledStatements = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Data", "statements.txt")).Trim();
+			WaitFor(() => File.ReadAllText(Path.Combine(data, "statements.txt")) == bundledStatements);
+		}
+	}
+
+	[Fact]
+	public async Task AShortNounListStillFillsEachSetAndAnEmptyOneSaysSo()
+	{
+		string three = Path.Combine(data, "three nouns");
+		File.WriteAllText(three, "tiger\nrocket\npiano\n");
+		Start(null, "file://" + three);
+		WaitFor(() => File.ReadAllText(Path.Combine(data, "nouns.txt")) == "tiger\nrocket\npiano");
+
+		// Run apart, so that a draw that never ends fails the test.
+		Task<string> blank = Task.Run(() => Run("scene DamageControl", "key Escape", "tap _______"));
+		Assert.Same(blank, await Task.WhenAny(blank, Task.Delay(10000)));
+		string[] nouns = Get<DrawNouns>("Statement Maker").nouns;
+		Assert.Equal(4, nouns.Length);
+		Assert.Equal(new string[] { "piano", "rocket", "tiger" }, nouns.Distinct().OrderBy(n => n));
+
+		File.WriteAllText(Path.Combine(data, "nouns.txt"), "");
+		Assert.Contains("gui button No noun strings...someone fucked up.\n", Run("scene DamageControl", "key Escape", "tap _______"));
 	}
 
 	[Fact]

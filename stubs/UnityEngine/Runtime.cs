@@ -104,6 +104,9 @@ namespace UnityEngine
 		/// <summary>A folder on disk that the host sets.</summary>
 		public static string persistentDataPath = ".";
 
+		/// <summary>The host has no editor, so it always plays.</summary>
+		public static bool isPlaying { get { return true; } }
+
 		/// <summary>Takes effect at the end of the frame: all but the kept objects go, then the host builds the scene.</summary>
 		public static void LoadLevel(string name) { EngineHost.pendingLevel = name; }
 
@@ -115,31 +118,42 @@ namespace UnityEngine
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient();
-		readonly Task<string> download;
+		readonly Task<(string text, string error)> download;
 
 		public WWW(string url)
 		{
-			download = string.IsNullOrEmpty(url) ? Task.FromResult(string.Empty) : Task.Run(() => Fetch(url));
+			download = string.IsNullOrEmpty(url) ? Task.FromResult((string.Empty, (string)null)) : Task.Run(() => Fetch(url));
 		}
 
-		static async Task<string> Fetch(string url)
+		static async Task<(string, string)> Fetch(string url)
 		{
 			try
 			{
 				Uri uri = new Uri(url);
-				return uri.IsFile ? File.ReadAllText(uri.LocalPath) : await client.GetStringAsync(uri);
+				if (uri.IsFile)
+				{
+					return (File.ReadAllText(uri.LocalPath), null);
+				}
+				using (HttpResponseMessage response = await client.GetAsync(uri))
+				{
+					string error = response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase;
+					return (await response.Content.ReadAsStringAsync(), error);
+				}
 			}
 			catch (Exception e)
 			{
 				Console.WriteLine("WWW: " + url + ": " + e.Message);
-				return string.Empty;
+				return (string.Empty, e.Message);
 			}
 		}
 
 		public bool isDone { get { return download.IsCompleted; } }
 
-		/// <summary>The body, or "" when the download failed.</summary>
-		public string text { get { return download.IsCompleted ? download.Result : string.Empty; } }
+		/// <summary>The body, even of an error status; "" when nothing came.</summary>
+		public string text { get { return download.IsCompleted ? download.Result.text : string.Empty; } }
+
+		/// <summary>The failure or error status, or null.</summary>
+		public string error { get { return download.IsCompleted ? download.Result.error : null; } }
 
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
 	}
