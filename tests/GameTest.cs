@@ -71,14 +71,18 @@ public abstract class GameTest : IDisposable
 		Run("wait 2");
 	}
 
-	/// <summary>Fills each blank left in the Damage Control statement with the third noun offered; returns the screen.</summary>
+	/// <summary>
+	/// Fills each blank left in the Damage Control statement with a noun of the open grid whose
+	/// button stands on the screen once, so that the tap lands on the grid and not on a filled
+	/// blank; returns the screen.
+	/// </summary>
 	protected string FillStatement()
 	{
 		string screen = Run("wait 1");
 		while (screen.Contains("gui button " + Get<DrawStatement>("Statement Maker").defaultBlankString + "\n"))
 		{
-			Run("tap _______");
-			screen = Run("tap " + Get<DrawNouns>("Statement Maker").nouns[2]);
+			string grid = Run("tap _______");
+			screen = Run("tap " + Array.Find(Get<DrawNouns>("Statement Maker").nouns, noun => grid.Split("gui button " + noun + "\n").Length == 2));
 		}
 		return screen;
 	}
