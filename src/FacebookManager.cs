@@ -66,8 +66,7 @@ public class FacebookManager : MonoBehaviour {
 			FB.Login("email,publish_actions", LoginCallback);
 		}
 		else{
-			string caption = string.Empty;
-			caption = linkToGooglePlayStore;
+			string caption = linkToGooglePlayStore;
 			// The Google Play link is always sent as the caption, whatever the platform.
 			FB.Feed("", caption, appName, 
 					"", status, pictureURL, 
